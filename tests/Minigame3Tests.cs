@@ -19,8 +19,42 @@ public class Minigame3Tests
         Assert.Equal(new[] { 35, 0, 55, 10 }, minigame.CalculateItemedPercentage(ironSword, -1)); //아이템 없음
         Assert.Equal(new[] { 50, 0, 50, 0 }, minigame.CalculateItemedPercentage(ironSword, 0)); //파괴 10, 하락 5를 성공으로
         Assert.Equal(new[] { 80, 0, 20, 0 }, minigame.CalculateItemedPercentage(ironSword, 1)); //파괴 10, 하락 35를 성공으로
+        Assert.Equal(new[] { 35, 55, 10, 0 }, minigame.CalculateItemedPercentage(ironSword, 2)); //하락 대신 유지, 파괴 대신 하락
         Assert.Equal(new[] { 35, 65, 0, 0 }, minigame.CalculateItemedPercentage(ironSword, 3));
         Assert.Equal(new[] { 100, 0, 0, 0 }, minigame.CalculateItemedPercentage(ironSword, 4));
+    }
+
+    //강화를 실패가 나올 때까지 (많아야 8번) 누르고, 굴린 강화가 실패했는지
+    static bool UpgradeUntilAFailure(UnityPlayer player, Minigame3 minigame)
+    {
+        for (int i = 0; i < 8; i++)
+        {
+            player.Run("click upgradeButton");
+            if (minigame.resultText.text != "강화 성공!")
+            {
+                return minigame.resultText.text != "돈이 부족합니다!";
+            }
+        }
+        return false;
+    }
+
+    [Fact]
+    public void AnItemCountsOnlyForTheOneUpgradeAfterItIsUsed()
+    {
+        var (player, _) = ScenesTests.Play(ScenesTests.ToMinigame3.Append("click mainWindowib").ToArray()); //골랐지만 없는 무한한 신뢰
+        var minigame = (Minigame3)player.script;
+        Assert.False(minigame.useItemButton.enabled);
+        Assert.True(UpgradeUntilAFailure(player, minigame)); //기본 확률
+
+        player.Run("click shopButton");
+        player.Run("click infiniteBelief");
+        player.Run("click purchaseButton");
+        player.Run("click quitShopButton");
+        player.Run("click useItemButton");
+        string next = minigame.nextPts.text;
+        player.Run("click upgradeButton");
+        Assert.Equal(next, minigame.currentPts.text);
+        Assert.True(UpgradeUntilAFailure(player, minigame)); //다시 기본 확률
     }
 
     [Fact]

@@ -40,6 +40,7 @@ public class Minigame3 : MonoBehaviour
     public Toggle mainWindownm, mainWindowum, mainWindowlp, mainWindowhp, mainWindowib; //메인 화면 내에서 사용할 아이템을 선택
     public Button useItemButton;
     private int useItemPhase; //아이템 시작 phase
+    private int usedItemPhase = -1; //UseItem으로 쓴 아이템: 다음 강화 한 번에만 적용
     public GameObject background;
     public Sprite[] swordImages;
     public Image currentSwordImage;
@@ -117,7 +118,8 @@ public class Minigame3 : MonoBehaviour
         int x = Random.Range(1, 101);
         
         //아이템 사용의 조건 및 방식
-        int[] arr = CalculateItemedPercentage(current.Value, useItemPhase);
+        int[] arr = CalculateItemedPercentage(current.Value, usedItemPhase);
+        usedItemPhase = -1;
 
         int upgradeRate = arr[0];
         int maintainRate = arr[0] + arr[1];
@@ -371,7 +373,7 @@ public class Minigame3 : MonoBehaviour
         {
             itemName.text = "상급 보존의 물약";
             itemInformation.text = "무기 단계 하락 또는 파괴 대신 유지";
-            itemCostText.text = "가격: 700000";
+            itemCostText.text = "가격: 70000";
             itemCountText.text = $"현재 보유 개수: {itemCount[3]}";
 
             shopPhase = 3;
@@ -530,6 +532,7 @@ public class Minigame3 : MonoBehaviour
 
     public void UseItem()
     {
+        usedItemPhase = useItemPhase;
         int[] arr = CalculateItemedPercentage(current.Value, useItemPhase);
 
         upgradeInstruction1.text = $"강화 성공 확률: {arr[0]}%";
@@ -660,8 +663,8 @@ public class Minigame3 : MonoBehaviour
             case 2: //하급 보존의 물약
                 arr[0] = cur.upgradeRate;
                 arr[1] = cur.maintainRate + cur.downgradeRate;
-                arr[2] = 0;
-                arr[3] = cur.breakRate;
+                arr[2] = cur.breakRate;
+                arr[3] = 0;
                 return arr;
 
             case 3: //상급 보존의 물약
