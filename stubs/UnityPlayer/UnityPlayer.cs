@@ -119,11 +119,11 @@ public class UnityPlayer
         }
     }
 
-    void Call(object target, string method, params object[] arguments)
+    void Call(object target, string method, int? argument = null)
     {
         try
         {
-            target.GetType().GetMethod(method, Members)?.Invoke(target, arguments);
+            target.GetType().GetMethod(method, Members)?.Invoke(target, argument.HasValue ? new object[] { argument.Value } : null);
         }
         catch (TargetInvocationException e) //Unity처럼 예외를 기록하고 계속한다
         {
@@ -208,13 +208,13 @@ public class UnityPlayer
             }
             if (wired.TryGetValue(name, out var call))
             {
-                Call(script, call.method, call.argument.HasValue ? new object[] { call.argument.Value } : new object[0]);
+                Call(script, call.method, call.argument);
             }
         }
         else if (!script.GetType().GetFields().Any(f => f.FieldType == typeof(Button)) && script.GetType().GetMethod(name) != null)
         {
             //버튼을 필드로 갖지 않는 스크립트: 버튼이 부르는 public 메서드
-            Call(script, name, argument.HasValue ? new object[] { argument.Value } : new object[0]);
+            Call(script, name, argument);
         }
         else
         {
