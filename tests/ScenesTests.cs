@@ -83,6 +83,18 @@ public class ScenesTests
         player.Run("click GameStart");
         Assert.True(main.confirmPanel.activeSelf);
         Assert.Equal("연습 모드입니다", main.inform.text);
+
+        //결과를 가진 플레이어가 없으면 (다시 켠 뒤처럼) 결과 대신 경고
+        player.Run("click GoBack");
+        player.Run("click OpenResultPanel");
+        Assert.False(main.resultPanel.activeSelf);
+        Assert.Equal("아직 플레이한 데이터가 없습니다!", main.warningText.text);
+
+        //연습 모드는 한 번 한 플레이 기록을 지우지 않는다
+        player.Run("click GameStart");
+        player.Run("click ReallyGameStart");
+        Assert.IsType<Minigame1>(player.script);
+        Assert.Equal(1, PlayerPrefs.GetInt("gamedone"));
     }
 
     [Fact]

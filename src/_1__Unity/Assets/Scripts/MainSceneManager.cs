@@ -123,7 +123,7 @@ public class MainSceneManager : MonoBehaviour
     //---------------------------------------------------------------
     public void OpenResultPanel() //결과 확인 버튼을 눌러서 결과 패널 보이게끔
     {
-        if(PlayerPrefs.GetInt("gamedone") == 0)
+        if(PlayerPrefs.GetInt("gamedone") == 0 || GameManager.Instance.currentPlayer == null) //다시 켠 뒤 등 결과를 가진 플레이어가 없을 때도
         {
             warningText.text = "아직 플레이한 데이터가 없습니다!";
         }

@@ -34,9 +34,12 @@ public class Minigame1 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        PlayerPrefs.SetInt("gamedone", 0); //0은 "게임을 하지 않았음"
-                                           //(메인 씬의 "확인 패널의 시작 버튼 === 메인 씬의 "ReallyGameStart()"로 `Minigame1` 씬에 진입하기 때문에)
-                                           //원칙을 지키기 위해서 게임 종료 시 setint("gamedone", 1);
+        if (!GameManager.Instance.practiceMode) //연습 모드는 이미 한 플레이 기록을 지우지 않음
+        {
+            PlayerPrefs.SetInt("gamedone", 0); //0은 "게임을 하지 않았음"
+                                               //(메인 씬의 "확인 패널의 시작 버튼 === 메인 씬의 "ReallyGameStart()"로 `Minigame1` 씬에 진입하기 때문에)
+                                               //원칙을 지키기 위해서 게임 종료 시 setint("gamedone", 1);
+        }
     }
 
     // Update is called once per frame
