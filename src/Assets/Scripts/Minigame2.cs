@@ -95,7 +95,7 @@ public class Minigame2 : MonoBehaviour
                         {   
                             if(!firstSuccess)
                             {
-                                score += Mathf.Max((int)(timeLimit / (float)0.05) - 220, (int)0);
+                                score += Mathf.Max((int)(timeLimit / 0.05f) - 220, 0);
                                 responseTimeText.text = $"반응 속도: {12 - timeLimit:F2}";
                                 GameManager.Instance.currentPlayer.gameTwoReflexTime = 12.0f - timeLimit;
                                 firstSuccess = true;
@@ -111,7 +111,7 @@ public class Minigame2 : MonoBehaviour
                         {
                         if(!firstSuccess)
                         {
-                            score += Mathf.Max((int)(timeLimit / (float)0.05) - 220, (int)0);
+                            score += Mathf.Max((int)(timeLimit / 0.05f) - 220, 0);
                             responseTimeText.text = $"반응 속도: {12 - timeLimit:F2}";
                             firstSuccess = true;
                         }

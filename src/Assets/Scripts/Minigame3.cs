@@ -87,7 +87,7 @@ public class Minigame3 : MonoBehaviour
         //아이템 초기화
         for(int i = 0; i < itemCount.Length; i++)
         {
-            itemCount.SetValue(0, i);
+            itemCount[i] = 0;
         }
         itemCountTextArray = new Text[] {nmCount, umCount, lpCount, hpCount, ibCount};
         mainWindowItemCountTextArray = new Text[] {mainWindownmCount, mainWindowumCount, mainWindowlpCount, mainWindowhpCount, mainWindowibCount};
