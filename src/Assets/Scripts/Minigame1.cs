@@ -20,7 +20,7 @@ public class Minigame1 : MonoBehaviour
 
             else
             {
-                GameManager.Instance.currentPlayer.gameOneNumber = myNumber; //플레이어 초안: index1
+                GameManager.Instance.currentPlayer.gameOneNumber = myNumber;
                 Debug.Log(GameManager.Instance.currentPlayer.gameOneNumber);
                 Debug.Log("Number Selected");
                 SceneManager.LoadScene("Minigame2");

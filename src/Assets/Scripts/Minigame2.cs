@@ -79,7 +79,7 @@ public class Minigame2 : MonoBehaviour
                 if(timeLimit < 0) //만약 제한 시간이 다 끝났다면
                 {
                     state = Minigame2State.GameDone; //상태를 끝난 상태로 바꿈 ==> switch문 실행 중지
-                    GameManager.Instance.currentPlayer.gameTwoScore = score; //게임 종료시 점수 저장하기 == 초안 : index2
+                    GameManager.Instance.currentPlayer.gameTwoScore = score; //게임 종료시 점수 저장하기
                     instruction.text = "게임 종료!";
                     GameEndButton.gameObject.SetActive(true);
                 }

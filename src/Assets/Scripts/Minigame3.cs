@@ -267,13 +267,13 @@ public class Minigame3 : MonoBehaviour
         {
             finalSwordName.text = "장비 파괴됨";
             finalPoint.text = "0";
-            GameManager.Instance.currentPlayer.gameThreeScore = 0; //초안: index3
+            GameManager.Instance.currentPlayer.gameThreeScore = 0;
         }
         else
         {
             finalSwordName.text = current.Value.name;
             finalPoint.text = $"{current.Value.pts} pts";
-            GameManager.Instance.currentPlayer.gameThreeScore = current.Value.pts; //초안: index3
+            GameManager.Instance.currentPlayer.gameThreeScore = current.Value.pts;
         }
     }
 
